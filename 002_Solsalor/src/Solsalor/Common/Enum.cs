@@ -1,0 +1,25 @@
+using System.Data;
+
+namespace Solsalor.Common
+{
+    /// <summary>
+    /// Explicit values keep each member's number the same if members are reordered.
+    /// </summary>
+    public enum MappingType
+    {
+        Signature = 0,
+        Campaign = 1
+    }
+
+    public enum SolsalorStatusCodes
+    {
+        Success = 0,
+        NoEmail = 1,
+        ServerError = 2,
+        NoSignaturesAndCampaigns = 3,
+        IsSynching = 4,
+        NoEmailFromServer = 5,
+        OutlookNotRunning = 6,
+        Unkown =7,
+    }
+}
