@@ -25,6 +25,7 @@ namespace Solsalor
             //temporärer hack, damit die MessageBox mit dem Windows MessageBox.Show() nach vorne gerückt wird
             Global.NotifyWindow.Show();
             Global.NotifyWindow.Hide();
+            Global.LoginWindow.Show();
 
             /* 
                 Check for which brand

@@ -21,5 +21,11 @@ namespace Solsalor.Common
         NoEmailFromServer = 5,
         OutlookNotRunning = 6,
         Unkown =7,
+        SUCCESS = 8,
+        SUCCESS_NOT_LOGGEDIN = 9,
+        FAILURE_NO_EMAILACCOUNT = 10,
+        FAILURE_NO_EMAILACCOUNT_FOR_SOLSALOR = 11,
+        FAILURE_CONNECTION = 12,
+        FAILURE_CONNECTION_404 = 13,
     }
 }

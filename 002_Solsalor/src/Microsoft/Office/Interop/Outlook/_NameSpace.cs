@@ -6,12 +6,11 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Outlook
 {
     /// <summary>
-    /// This is an embedded interop type. Only the members declared here can be called, and each
+    /// A local copy of Outlook's interop type. Only the members declared here can be called, and each
     /// DispId must match the Outlook type library.
     /// </summary>
     [ComImport]
     [Guid("00063002-0000-0000-C000-000000000046")]
-    [TypeIdentifier]
     public interface _NameSpace
     {
         /// <summary>

@@ -1,0 +1,7 @@
+namespace Solsalor.Common
+{
+    public class PreferencesModel
+    {
+        public string PreferredLanguage { get; set; }
+    }
+}
