@@ -124,7 +124,7 @@ namespace Solsalor.Common
         public string GetUrl()
         {
             string updateURL = "https://www.solsalor.example/SolsalorSyncVersionNo.txt";
-            return updateURL;
+            return System.Configuration.ConfigurationManager.AppSettings["updateUrl"] ?? updateURL;
         }
     }
 }
