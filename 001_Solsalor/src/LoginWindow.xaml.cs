@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 namespace Solsalor
@@ -30,6 +31,17 @@ namespace Solsalor
             {
                 Icon = BitmapFrame.Create(new Uri("pack://application:,,,/New_melvalin.ico"));
             }
+
+            LoginWindowHeaderImage.Source = BrandingHelper.LoginImage;
+            LoginWindowHeaderImage.Height = BrandingHelper.LoginImageHeight;
+            LoginWindowHeaderImage.Width = BrandingHelper.LoginImageWidth;
+            LoginWindowHeaderImage.Margin = BrandingHelper.LoginImageMargin;
+            GridTop.Background = BrandingHelper.GridTopBackgroundColor;
+            GridBottom.Background = BrandingHelper.GridBottomBackgroundColor;
+            btnSync.Foreground = btnSyncMelvalin.Foreground = BrandingHelper.BtnSyncForegroundColor;
+            btnSync.Background = btnSyncMelvalin.Background = BrandingHelper.BtnSyncBackgroundColor;
+            languageBox.BorderBrush = new SolidColorBrush(BrandingHelper.ComboBoxNormalBorderBrush);
+            languageBox.Background = new SolidColorBrush(BrandingHelper.ComboBoxNormalBackgroundBrush);
 
             /*
                 Branding controls
