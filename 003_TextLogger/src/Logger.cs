@@ -42,9 +42,9 @@ namespace TextLogger
         {
             try
             {
-                // Only the first successful call builds the appender; later calls, including
-                // explicit ones with another path, keep the existing logger and ignore filePath.
-                if (Logger.log == null)
+                // The first successful call builds the appender; a later call builds it again
+                // when it asks for another path.
+                if (Logger.log == null || Logger.logApender.FilePath != filePath)
                 {
                     // Set before the appender is built so that configuration patterns that read
                     // the "LogFileName" global property see it.

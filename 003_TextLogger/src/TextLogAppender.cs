@@ -66,9 +66,11 @@ namespace TextLogger
                 // activation.
                 iAppender.ActivateOptions();
                 iAppender.FilePath = fileLocation;
-                // The appender is never attached to the logger here, so entries go wherever the
-                // configuration routes the "TextLogAppender" logger.
+                this.FilePath = fileLocation;
+                // The new appender takes the place of the logger's appenders, which are closed.
                 this.Writer = LogManager.GetLogger("TextLogAppender");
+                ((log4net.Repository.Hierarchy.Logger)this.Writer.Logger).RemoveAllAppenders();
+                ((log4net.Repository.Hierarchy.Logger)this.Writer.Logger).AddAppender(iAppender);
             }
             else
             {

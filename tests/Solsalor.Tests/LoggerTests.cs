@@ -8,16 +8,33 @@ namespace Solsalor.Tests
     public class LoggerTests
     {
         [Fact]
-        public void WriteMessage_ReachesTheConfiguredLogFile()
+        public void WriteMessage_ReachesTheRequestedLogFile()
         {
             var message = "log entry " + Guid.NewGuid();
 
             Logger.WriteMessage(message);
 
-            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Solsalor.log");
+            Assert.Contains("INFO  " + message, Read(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.log")));
+
+            var otherFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Other.log");
+            try
+            {
+                Logger.Initialize(otherFile);
+                Logger.WriteMessage(message + " moved");
+            }
+            finally
+            {
+                Logger.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.log"));
+            }
+
+            Assert.Contains("INFO  " + message + " moved", Read(otherFile));
+        }
+
+        private static string Read(string file)
+        {
             using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
-                Assert.Contains("INFO  " + message, reader.ReadToEnd());
+                return reader.ReadToEnd();
             }
         }
     }
