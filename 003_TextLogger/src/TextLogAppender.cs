@@ -69,8 +69,9 @@ namespace TextLogger
                 this.FilePath = fileLocation;
                 // The new appender takes the place of the logger's appenders, which are closed.
                 this.Writer = LogManager.GetLogger("TextLogAppender");
-                ((log4net.Repository.Hierarchy.Logger)this.Writer.Logger).RemoveAllAppenders();
-                ((log4net.Repository.Hierarchy.Logger)this.Writer.Logger).AddAppender(iAppender);
+                var logger = (log4net.Repository.Hierarchy.Logger)this.Writer.Logger;
+                logger.RemoveAllAppenders();
+                logger.AddAppender(iAppender);
             }
             else
             {

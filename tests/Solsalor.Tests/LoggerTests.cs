@@ -11,10 +11,11 @@ namespace Solsalor.Tests
         public void WriteMessage_ReachesTheRequestedLogFile()
         {
             var message = "log entry " + Guid.NewGuid();
+            var defaultFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.log");
 
             Logger.WriteMessage(message);
 
-            Assert.Contains("INFO  " + message, Read(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.log")));
+            Assert.Contains("INFO  " + message, Read(defaultFile));
 
             var otherFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Other.log");
             try
@@ -24,7 +25,7 @@ namespace Solsalor.Tests
             }
             finally
             {
-                Logger.Initialize(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.log"));
+                Logger.Initialize(defaultFile);
             }
 
             Assert.Contains("INFO  " + message + " moved", Read(otherFile));
