@@ -82,8 +82,8 @@ namespace Solsalor
                     // The prompt appears only when an OUTLOOK process is already running, so a
                     // closed Outlook is never started.
                     if(outlookProcess.Any()) { 
-                        var result = new CustomMessageBox();
-                        if (result.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                        var messageBox = new CustomMessageBox();
+                        if (messageBox.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
                             Common.OfficeOutlookApi.QuitOutlook();
                             // This blocks the thread that raised RestartOutlook for two seconds

@@ -19,7 +19,7 @@ namespace Solsalor
             ShowInTaskbar = false;
 
             var menu = new Forms.ContextMenuStrip();
-            menu.Items.Add(Properties.Resources.Notfiy_Open, null, Notfiy_Open);
+            menu.Items.Add(Properties.Resources.Notfiy_Open, null, Notify_Open);
             menu.Items.Add(Properties.Resources.Notify_Exit, null, Notify_Exit);
             _notifyIcon = new Forms.NotifyIcon
             {
@@ -30,7 +30,7 @@ namespace Solsalor
             };
         }
 
-        private void Notfiy_Open(object sender, EventArgs e)
+        private void Notify_Open(object sender, EventArgs e)
         {
             if (Common.LoginSessionManager.IsLoggedIn())
             {
