@@ -92,8 +92,7 @@ namespace Solsalor
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // set bindings via new viewmodel
-            var loginviewmodel = new ViewModels.LoginViewModel();
-            this.DataContext = loginviewmodel;            
+            this.DataContext = new ViewModels.LoginViewModel();
         }
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {

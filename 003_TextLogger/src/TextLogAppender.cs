@@ -49,7 +49,6 @@ namespace TextLogger
                 iAppender.MaxSizeRollBackups = oRollingFileAppender.MaxSizeRollBackups;
                 iAppender.MaximumFileSize = oRollingFileAppender.MaximumFileSize;
                 iAppender.RollingStyle = oRollingFileAppender.RollingStyle;
-                iAppender.MaximumFileSize = oRollingFileAppender.MaximumFileSize;
                 iAppender.CountDirection = oRollingFileAppender.CountDirection;
                 iAppender.DatePattern = oRollingFileAppender.DatePattern;
                 iAppender.ImmediateFlush = oRollingFileAppender.ImmediateFlush;

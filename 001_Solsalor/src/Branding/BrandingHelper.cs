@@ -35,11 +35,7 @@ namespace Solsalor.Branding
             // and below.
             get
             {
-                var w = 75;
-                var x = 10;
-                var y = 0;
-                var z = 10;
-                return new Thickness(w, x, y, z);
+                return new Thickness(75, 10, 0, 10);
             }
         }
 

@@ -38,8 +38,8 @@ namespace Solsalor.Helper
 
                     // Output is read to the end before waiting, so a full pipe buffer cannot block
                     // reg.exe while this thread waits.
-                    string stdout = proc.StandardOutput.ReadToEnd();
-                    string stderr = proc.StandardError.ReadToEnd();
+                    proc.StandardOutput.ReadToEnd();
+                    proc.StandardError.ReadToEnd();
 
                     proc.WaitForExit();
                 }

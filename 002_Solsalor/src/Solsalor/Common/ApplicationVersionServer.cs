@@ -20,8 +20,7 @@ namespace Solsalor.Common
 
         private WebClient GetWebClient()
         {
-            var client = new WebClient();
-            return client;
+            return new WebClient();
         }
 
         public bool HasLatestUpdate(string currentVersionNo)
@@ -57,10 +56,8 @@ namespace Solsalor.Common
 
             try
             {
-                byte[] data = null;
-
                 // Network failures are rethrown here, and HasLatestUpdate turns them into false.
-                data = client.DownloadData(GetUrl());
+                byte[] data = client.DownloadData(GetUrl());
 
                 if (data != null)
                 {
@@ -117,8 +114,7 @@ namespace Solsalor.Common
         public bool IsUpdateRequired()
         {
             string currentVersionNo = GetInstalledVersion();
-            var checkVersion = HasLatestUpdate(currentVersionNo);
-            return checkVersion;
+            return HasLatestUpdate(currentVersionNo);
         }
 
         public string GetUrl()

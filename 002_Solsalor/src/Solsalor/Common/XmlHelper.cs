@@ -15,12 +15,11 @@ namespace Solsalor.Common
         public static bool Save<T>(T item, string filename, bool isMessageBoxEnabled = false)
         {
             bool retValue = true;
-            string fname = filename;
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
                 // Overwrites any existing file.
-                using (StreamWriter file = new StreamWriter(fname))
+                using (StreamWriter file = new StreamWriter(filename))
                 {
                     serializer.Serialize(file, item);
                 }
@@ -30,7 +29,7 @@ namespace Solsalor.Common
                 retValue = false;
                 var title = "Save: T";
                 var sb = new StringBuilder();
-                sb.AppendFormat("Save failed for file: {0}", Path.GetFileName(fname));
+                sb.AppendFormat("Save failed for file: {0}", Path.GetFileName(filename));
                 sb.AppendLine();
                 sb.AppendLine();
                 sb.Append(ex.ToString());
@@ -49,20 +48,19 @@ namespace Solsalor.Common
         public static T Restore<T>(string filename, bool isMessageBoxEnabled = false) where T : class, new()
         {
             string title = string.Format("Restore: {0}", typeof(T));
-            string fname = filename;
             XmlSerializer serializer = new XmlSerializer(typeof(T));
             // Unknown elements and attributes are logged and skipped, so files with extra fields
             // still load.
             serializer.UnknownNode += serializer_UnknownNode;
             serializer.UnknownAttribute += serializer_UnknownAttribute;
             T itemValue = new T();
-            if (File.Exists(fname))
+            if (File.Exists(filename))
             {
                 try
                 {
                     // Uses a byte order mark if present, otherwise UTF-8. DTDs are ignored and
                     // external references are not resolved.
-                    using (var file = new StreamReader(fname, Encoding.UTF8, true))
+                    using (var file = new StreamReader(filename, Encoding.UTF8, true))
                     using (var reader = XmlReader.Create(file, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
                     {
                         itemValue = (T)serializer.Deserialize(reader);
@@ -72,7 +70,7 @@ namespace Solsalor.Common
                 {
                     itemValue = null;
                     var sb = new StringBuilder();
-                    var f = Path.GetFileName(fname);
+                    var f = Path.GetFileName(filename);
                     // Access denied gets a short message. Other errors log only the exception
                     // message, without the stack trace.
                     if (ex is UnauthorizedAccessException)
